@@ -54,7 +54,7 @@ namespace com.sap.nw.nwbc.sapguiruntime.core
 
 				// Shortcuts are appended to the GUI services so both become connections; services
 				// is created only if shortcuts exist, so when neither list is returned the loop
-				// below receives null.
+				// below runs over an empty list.
 				if (CfgUtil.IsAny(shortcuts)) {
 					if (services == null) {
 						services = new List<LandscapeServiceSapGui>();
@@ -62,7 +62,7 @@ namespace com.sap.nw.nwbc.sapguiruntime.core
 					services.AddRange(shortcuts);
 				}
 
-				foreach (var srv in services) {
+				foreach (var srv in services ?? new List<LandscapeServiceSapGui>()) {
 					var con = CreateConnection(srv);
 					connections.Add(con);
 				}
@@ -86,6 +86,7 @@ namespace com.sap.nw.nwbc.sapguiruntime.core
 			var result = new LandscapeServiceSapGui {
 				ToBeSaved = true,
 				Name = name,
+				SystemId = systemId,
 				IsInvisible = true,
 				IsTemporary = true,
 				User = user,
