@@ -58,9 +58,8 @@ namespace com.sap.nw.nwbc.sapguiruntime.core
 				_loginData.IsLoggedInViaPopup = false;
 				if (Status.State != ConnectionState.Online)
 				{
-					var isUnitTest = CommandLineOptions.IsUnitTest;
 					// Unit tests go online directly and never raise LogonFinished.
-					if (isUnitTest)
+					if (CommandLineOptions.IsUnitTest)
 					{
 						Log.Debug("Skip SAP Gui Logon dialog because this is an unittest");
 						base.SetStatus(ConnectionState.Online);

@@ -63,11 +63,10 @@ namespace com.sap.nw.nwbc.sapguiruntime.core
 				}
 
 				foreach (var srv in services ?? new List<LandscapeServiceSapGui>()) {
-					var con = CreateConnection(srv);
-					connections.Add(con);
+					connections.Add(CreateConnection(srv));
 				}
 
-				Log.Verbose("It was loaded: " + connections.Count().ToString() + " connections");
+				Log.Verbose("It was loaded: " + connections.Count + " connections");
 
 				return connections;
 			}
@@ -130,8 +129,7 @@ namespace com.sap.nw.nwbc.sapguiruntime.core
 			Log.Verbose("No fitting connection found for given sap shortcut. Need to create a temporary connection => " + sapShortcut.Path);
             // The local landscape is loaded before the temporary connection is created.
             await LandscapeLocal.Instance.LoadLandscapeAsXDocument();
-            var tempCon = CreateTemporaryConnection(null, sapShortcut.User, sapShortcut.Language, sapShortcut.Client, ConnectionType.SapShortcut, systemId);
-			return tempCon;
+            return CreateTemporaryConnection(null, sapShortcut.User, sapShortcut.Language, sapShortcut.Client, ConnectionType.SapShortcut, systemId);
         }
 
 		#endregion

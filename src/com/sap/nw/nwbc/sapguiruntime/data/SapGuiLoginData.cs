@@ -31,8 +31,7 @@ namespace com.sap.nw.nwbc.sapguiruntime.data
 		/// are printed.
 		/// </summary>
 		public override string ToString() {
-			var s = "SapGuiLoginData = Client: " + Client + "; User: " + LoginUser + "; Password: ***; Language: " + LoginLanguage;
-			return s;
+			return "SapGuiLoginData = Client: " + Client + "; User: " + LoginUser + "; Password: ***; Language: " + LoginLanguage;
 		}
 	}
 }
