@@ -9,7 +9,6 @@ using com.sap.nw.nwbc.remoting.implementation;
 using com.sap.nw.nwbc.util;
 using com.sap.nw.nwbc.util.trace;
 using Runtime = com.sap.nw.nwbc.model.runtime.Runtime;
-using System.Linq;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 
